@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Mivolix.PrintAdmin.Common;
 using Mivolix.PrintAdmin.Resources;
-using Mivolix.PrintAdmin.Common.Utility;
 namespace Mivolix.PrintAdmin.PageLimit.Model
 {
     /// <summary>
