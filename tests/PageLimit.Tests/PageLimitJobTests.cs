@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mivolix.PrintAdmin.Common;
+using Mivolix.PrintAdmin.Common.Exception;
+using Mivolix.PrintAdmin.Common.Logger.Enum;
+using Mivolix.PrintAdmin.PageLimit.Internal.Entity;
+using Mivolix.PrintAdmin.PageLimit.Model;
+using Xunit;
+
+namespace Mivolix.PrintAdmin.PageLimit.Tests
+{
+    /// <summary>
+    /// The jobs of the module against the stand-in database.
+    /// </summary>
+    public class PageLimitJobTests
+    {
+        private readonly PageLimitGroup group = new PageLimitGroup();
+
+        [Fact]
+        public void J1CreateStoresThePageLimitWithItsDetailsAndRefusesAUsedName()
+        {
+            var created = TestDatabase.Create(this.group, "J1", 10, 20);
+
+            Assert.True(created.Id > 0);
+            Assert.Equal(new[] { 10, 20 }, created.PageLimitDetailList.Select(x => x.InitialPage).OrderBy(x => x));
+            Assert.Throws<PrintAdminOverlapNameException>(() => TestDatabase.Create(this.group, "J1", 5));
+        }
+
+        [Fact]
+        public void J2UpdateChangesTheSettingsAndReplacesTheDetails()
+        {
+            var id = TestDatabase.Create(this.group, "J2", 10, 20).Id;
+            var pageLimit = this.group.GetPageLimit(id);
+            pageLimit.Name = "J2 changed";
+            pageLimit.LimitType = LimitType.TotalPrintByColorAndBW;
+            pageLimit.ScheduledCharge = true;
+            pageLimit.ChargePriodType = ChargePriodType.Year;
+            pageLimit.ChargeTime = new TimeSpan(23, 15, 30);
+            pageLimit.ChargeDayOfWeek = ChargeDayOfWeek.Friday;
+            pageLimit.ChargeDay = 5;
+            pageLimit.ChargeMonth = ChargeMonth.March | ChargeMonth.September;
+            pageLimit.CarryOver = true;
+            pageLimit.PageLimitDetailList = new List<PageLimitDetail> { new PageLimitDetail { InitialPage = 30, Limit = true } };
+
+            pageLimit.Update();
+
+            var stored = this.group.GetPageLimit(id);
+            Assert.Equal("J2 changed", stored.Name);
+            Assert.Equal(LimitType.TotalPrintByColorAndBW, stored.LimitType);
+            Assert.True(stored.ScheduledCharge && stored.CarryOver);
+            Assert.Equal(ChargePriodType.Year, stored.ChargePriodType);
+            Assert.Equal(new TimeSpan(23, 15, 30), stored.ChargeTime);
+            Assert.Equal(ChargeDayOfWeek.Friday, stored.ChargeDayOfWeek);
+            Assert.Equal(5, stored.ChargeDay);
+            Assert.Equal(ChargeMonth.March | ChargeMonth.September, stored.ChargeMonth);
+            Assert.Equal(30, Assert.Single(stored.PageLimitDetailList).InitialPage);
+        }
+
+        [Fact]
+        public void J2UpdateRefusesBadInput()
+        {
+            TestDatabase.Create(this.group, "J2 other", 1);
+            var pageLimit = this.group.GetPageLimit(TestDatabase.Create(this.group, "J2 own", 1).Id);
+
+            pageLimit.Name = "J2 other";
+            Assert.Throws<PrintAdminOverlapNameException>(() => pageLimit.Update());
+            pageLimit.Name = " ";
+            Assert.Throws<PrintAdminArgumentException>(() => pageLimit.Update());
+            pageLimit.Name = "J2 own";
+            pageLimit.PageLimitDetailList.Clear();
+            Assert.Throws<PrintAdminArgumentException>(() => pageLimit.Update());
+            var unknown = new Model.PageLimit { Id = 99999, Name = "J2 unknown", PageLimitDetailList = new List<PageLimitDetail> { new PageLimitDetail() } };
+            Assert.Throws<PrintAdminNotExistException>(() => unknown.Update());
+        }
+
+        [Fact]
+        public void J3ReadsReturnTheDetailsAndAssignments()
+        {
+            var id = TestDatabase.Create(this.group, "J3", 10, 20).Id;
+            this.group.UpdateFunctionIdListToUser("j3user", new[] { id }, new int[0]);
+            this.group.UpdateFunctionIdListToUserGroup(3, new[] { id });
+
+            Assert.Equal(2, this.group.GetPageLimitList().Single(x => x.Id == id).PageLimitDetailList.Count);
+            Assert.Equal(2, this.group.GetPageLimit(id).PageLimitDetailList.Count);
+            var withUsingInfo = this.group.GetPageLimitWithUsingInfo(id);
+            Assert.Equal(2, withUsingInfo.PageLimitDetailList.Count);
+            Assert.Equal("j3user", Assert.Single(withUsingInfo.UsingUserIds).UserId);
+            Assert.Equal(3, Assert.Single(withUsingInfo.UsingUserGroupIds).UserGroupId);
+            Assert.Throws<PrintAdminNotExistException>(() => this.group.GetPageLimit(99999));
+            Assert.Throws<PrintAdminNotExistException>(() => this.group.GetPageLimitWithUsingInfo(99999));
+        }
+
+        [Fact]
+        public void J4RemoveCountsWhatItRemovesAndTakesDetailsAndAssignments()
+        {
+            var first = TestDatabase.Create(this.group, "J4 first", 10).Id;
+            var second = TestDatabase.Create(this.group, "J4 second", 10, 20).Id;
+            this.group.UpdateFunctionIdListToUser("j4user", new[] { second }, new int[0]);
+            this.group.UpdateFunctionIdListToUserGroup(4, new[] { second });
+
+            Assert.Equal(2, this.group.Remove(new[] { first, second, 99999 }));
+
+            Assert.DoesNotContain(this.group.GetPageLimitList(), x => x.Id == first || x.Id == second);
+            Assert.DoesNotContain(this.group.GetAllUsingUserIds(), x => x.UserId == "j4user");
+            Assert.DoesNotContain(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 4);
+            using (var context = PageLimitDbContext.CreateDbContext())
+            {
+                Assert.False(context.PageLimitDetails.Any(x => x.PageLimitId == second));
+            }
+        }
+
+        [Fact]
+        public void J5CheckUniquePageLimitName()
+        {
+            var id = TestDatabase.Create(this.group, "J5", 1).Id;
+
+            Assert.False(this.group.CheckUniquePageLimitName("J5", null));
+            Assert.False(this.group.CheckUniquePageLimitName("J5", id + 1));
+            Assert.True(this.group.CheckUniquePageLimitName("J5", id));
+            Assert.True(this.group.CheckUniquePageLimitName("J5 free", null));
+        }
+
+        [Fact]
+        public void J6AssignmentsReplaceAndRelease()
+        {
+            var first = TestDatabase.Create(this.group, "J6 first", 1).Id;
+            var second = TestDatabase.Create(this.group, "J6 second", 1).Id;
+            IFunctionGroup functions = this.group;
+
+            functions.UpdateFunctionIdListToUser("j6user", new[] { first }, new int[0]);
+            functions.UpdateFunctionIdListToUser("j6user", new[] { second }, new int[0]);
+            functions.UpdateFunctionIdListToUserGroup(6, new[] { first });
+            functions.UpdateFunctionIdListToUserGroup(6, new[] { second });
+            Assert.Equal(second, Assert.Single(this.group.GetAllUsingUserIds(), x => x.UserId == "j6user").PageLimitId);
+            Assert.Equal(second, Assert.Single(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 6).PageLimitId);
+
+            functions.ReleaseFunctionAvailableToUser("j6user");
+            functions.ReleaseFunctionAvailableToUserGroup(6);
+            Assert.DoesNotContain(this.group.GetAllUsingUserIds(), x => x.UserId == "j6user");
+            Assert.DoesNotContain(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 6);
+        }
+
+        [Fact]
+        public void J6AssignmentsRefuseBadInput()
+        {
+            IFunctionGroup functions = this.group;
+
+            Assert.Throws<PrintAdminArgumentException>(() => functions.UpdateFunctionIdListToUser(" ", new int[0], new int[0]));
+            Assert.Throws<PrintAdminArgumentException>(() => functions.UpdateFunctionIdListToUser("j6user", null, new int[0]));
+            Assert.Throws<PrintAdminArgumentException>(() => functions.UpdateFunctionIdListToUserGroup(6, null));
+            Assert.Throws<PrintAdminArgumentException>(() => functions.ReleaseFunctionAvailableToUser(""));
+            var failure = Assert.Throws<PrintAdminException>(() => functions.UpdateFunctionIdListToUser("j6user", new[] { 99999 }, new int[0]));
+            Assert.NotNull(failure.InnerException);
+        }
+
+        [Fact]
+        public void J7LookUpTheUsingPageLimit()
+        {
+            var id = TestDatabase.Create(this.group, "J7", 10, 20).Id;
+            this.group.UpdateFunctionIdListToUser("j7user", new[] { id }, new int[0]);
+            this.group.UpdateFunctionIdListToUserGroup(7, new[] { id });
+
+            Assert.Equal(2, this.group.GetUsingPageLimitByUserId("j7user").PageLimitDetailList.Count);
+            Assert.Equal(2, this.group.GetUsingPageLimitByUserGroupId(7).PageLimitDetailList.Count);
+            Assert.Null(this.group.GetUsingPageLimitByUserId("j7nobody"));
+            Assert.Null(this.group.GetUsingPageLimitByUserGroupId(70));
+            Assert.Contains(this.group.GetAllUsingUserIds(), x => x.UserId == "j7user" && x.PageLimitId == id);
+            Assert.Contains(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 7 && x.PageLimitId == id);
+            Assert.Throws<PrintAdminArgumentException>(() => this.group.GetUsingPageLimitByUserId(" "));
+        }
+
+        [Fact]
+        public void J8LookUpTheLimitsOfManyUsersAndGroups()
+        {
+            this.group.Create(new Model.PageLimit
+            {
+                Name = "J8",
+                LimitType = LimitType.Function,
+                PageLimitDetailList = new List<PageLimitDetail> { new PageLimitDetail { InitialPage = 10 } }
+            });
+            var id = this.group.GetPageLimitList().Single(x => x.Name == "J8").Id;
+            this.group.UpdateFunctionIdListToUser("j8user", new[] { id }, new int[0]);
+            this.group.UpdateFunctionIdListToUserGroup(8, new[] { id });
+
+            var users = PageLimitGroup.GetPageLimitTypeListByUserIdList(new[] { "j8user", "j8nobody" });
+            var groups = PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(new[] { 8, 80 });
+
+            Assert.Equal(LimitType.Function, Assert.Single(users, x => x.Key == "j8user").Value);
+            Assert.DoesNotContain("j8nobody", users.Keys);
+            Assert.Equal(LimitType.Function, Assert.Single(groups, x => x.Key == 8).Value);
+            Assert.DoesNotContain(80, groups.Keys);
+            Assert.Throws<PrintAdminArgumentException>(() => PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(null));
+            Assert.Empty(PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(new int[0]));
+        }
+
+        [Fact]
+        public void J10ConfigurationLogHoldsTheOperationsAndValues()
+        {
+            var id = TestDatabase.Create(this.group, "J10", 1).Id;
+            var pageLimit = this.group.GetPageLimit(id);
+            pageLimit.Name = "J10 changed";
+            pageLimit.Update();
+            this.group.Remove(new[] { id });
+
+            Assert.Equal(new[] { OperationType.Add, OperationType.Remove }, this.group.LogEntry.Select(x => x.Operation));
+            Assert.Equal("J10", this.group.LogEntry[0].Values["Name"]);
+            Assert.Equal(id, this.group.LogEntry[1].Values["Id"]);
+            Assert.Equal(new[] { OperationType.Write, OperationType.Save }, pageLimit.LogEntry.Select(x => x.Operation));
+            Assert.Equal("J10", pageLimit.LogEntry[0].Values["Name"]);
+            Assert.Equal("J10 changed", pageLimit.LogEntry[1].Values["Name"]);
+            Assert.DoesNotContain("LogEntry", pageLimit.LogEntry[0].Values.Keys);
+        }
+    }
+}
