@@ -68,6 +68,8 @@ namespace PageLimitExample
                 PageLimitGroup.GetPageLimitTypeListByUserIdList(new[] { "u1", "u2" }).Select(x => x.Key + "=" + x.Value)));
             Console.WriteLine("Limit types of groups 7, 8: " + string.Join(", ",
                 PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(new[] { 7, 8 }).Select(x => x.Key + "=" + x.Value)));
+            Console.WriteLine("Page limits of u1, u2: " + string.Join(", ",
+                PageLimitGroup.GetPageLimitListByUserIdList(new[] { "u1", "u2" }).Select(x => x.Key + "=" + Describe(x.Value))));
             var withUsingInfo = group.GetPageLimitWithUsingInfo(guest.Id);
             Console.WriteLine("Guest is used by users [" + string.Join(", ", withUsingInfo.UsingUserIds.Select(x => x.UserId))
                 + "] and groups [" + string.Join(", ", withUsingInfo.UsingUserGroupIds.Select(x => x.UserGroupId)) + "]");

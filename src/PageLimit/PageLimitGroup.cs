@@ -166,11 +166,11 @@ namespace Mivolix.PrintAdmin.PageLimit
                 {
                     //—LŒø“ú—ÝŽžŠÔ§ŒÀƒtƒ‰ƒO¨“ú—ÝŽžŠÔŽæ“¾
                     var usigUserIdData =
-                        context.UsingUserIds.Include("PageLimitDetailList")
+                        context.UsingUserIds
                             .Where(x => userIdList.Contains(x.UserId));
                     var pageLimitIdList = usigUserIdData
                         .Select(x => x.PageLimitId).Distinct();
-                    var pageLimitData = context.PageLimits.Where(
+                    var pageLimitData = context.PageLimits.Include("PageLimitDetailList").Where(
                         x => pageLimitIdList.Contains(x.Id));
 
                     foreach (var item in usigUserIdData)
@@ -220,11 +220,11 @@ namespace Mivolix.PrintAdmin.PageLimit
                 {
                     //—LŒø“ú—ÝŽžŠÔ§ŒÀƒtƒ‰ƒO¨“ú—ÝŽžŠÔŽæ“¾
                     var usigUserGroupIdData =
-                        context.UsingUserGroupIds.Include("PageLimitDetailList")
+                        context.UsingUserGroupIds
                             .Where(x => userGroupIdList.Contains(x.UserGroupId));
                     var pageLimitIdList = usigUserGroupIdData.Select(
                         x => x.PageLimitId).Distinct();
-                    var pageLimitData = context.PageLimits.Where(
+                    var pageLimitData = context.PageLimits.Include("PageLimitDetailList").Where(
                         x => pageLimitIdList.Contains(x.Id));
 
                     foreach (var item in usigUserGroupIdData)

@@ -190,6 +190,12 @@ namespace Mivolix.PrintAdmin.PageLimit.Tests
             Assert.DoesNotContain("j8nobody", users.Keys);
             Assert.Equal(LimitType.Function, Assert.Single(groups, x => x.Key == 8).Value);
             Assert.DoesNotContain(80, groups.Keys);
+            var userLimit = Assert.Single(PageLimitGroup.GetPageLimitListByUserIdList(new[] { "j8user", "j8nobody" }));
+            Assert.Equal("j8user", userLimit.Key);
+            Assert.Equal(10, Assert.Single(userLimit.Value.PageLimitDetailList).InitialPage);
+            var groupLimit = Assert.Single(PageLimitGroup.GetPageLimitListByUserGroupIdList(new[] { 8, 80 }));
+            Assert.Equal(8, groupLimit.Key);
+            Assert.Equal(10, Assert.Single(groupLimit.Value.PageLimitDetailList).InitialPage);
             Assert.Throws<PrintAdminArgumentException>(() => PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(null));
             Assert.Empty(PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(new int[0]));
         }
