@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
 using System.Data.Entity.Core.Common.CommandTrees.ExpressionBuilder;
-using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.SQLite.EF6;
 
 namespace PrintAdminDb
