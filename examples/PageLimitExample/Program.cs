@@ -48,9 +48,10 @@ namespace PageLimitExample
                 LimitType = LimitType.TotalPrint,
                 PageLimitDetailList = new List<PageLimitDetail> { Detail(LimitTypeOfFunction.TotalPrint, LimitTypeOfColor.ColorAndBW, 20) }
             });
-            var office = group.GetPageLimitList().Single(x => x.Name == "Office");
-            var guest = group.GetPageLimitList().Single(x => x.Name == "Guest");
-            Console.WriteLine("Created: " + string.Join(", ", group.GetPageLimitList().Select(Describe)));
+            var created = group.GetPageLimitList();
+            var office = created.Single(x => x.Name == "Office");
+            var guest = created.Single(x => x.Name == "Guest");
+            Console.WriteLine("Created: " + string.Join(", ", created.Select(Describe)));
 
             var changed = group.GetPageLimit(office.Id);
             changed.Name = "Office 2F";
