@@ -70,7 +70,7 @@ namespace Mivolix.PrintAdmin.PageLimit
                         var data =
                             pageLimitData.Where(x => x.Id == item.PageLimitId)
                                 .FirstOrDefault();
-                        if (data != null)
+                        if (data != null && !result.ContainsKey(item.UserId))
                         {
                             result.Add(item.UserId, data.LimitType);
                         }
@@ -124,7 +124,7 @@ namespace Mivolix.PrintAdmin.PageLimit
                         var data =
                             pageLimitData.Where(x => x.Id == item.PageLimitId)
                                 .FirstOrDefault();
-                        if (data != null)
+                        if (data != null && !result.ContainsKey(item.UserGroupId))
                         {
                             result.Add(item.UserGroupId, data.LimitType);
                         }
@@ -178,7 +178,7 @@ namespace Mivolix.PrintAdmin.PageLimit
                         var data =
                             pageLimitData.Where(x => x.Id == item.PageLimitId)
                                 .FirstOrDefault();
-                        if (data != null)
+                        if (data != null && !result.ContainsKey(item.UserId))
                         {
                             result.Add(item.UserId, data);
                         }
@@ -232,7 +232,7 @@ namespace Mivolix.PrintAdmin.PageLimit
                         var data =
                             pageLimitData.Where(x => x.Id == item.PageLimitId)
                                 .FirstOrDefault();
-                        if (data != null)
+                        if (data != null && !result.ContainsKey(item.UserGroupId))
                         {
                             result.Add(item.UserGroupId, data);
                         }

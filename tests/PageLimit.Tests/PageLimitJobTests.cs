@@ -180,8 +180,9 @@ namespace Mivolix.PrintAdmin.PageLimit.Tests
                 PageLimitDetailList = new List<PageLimitDetail> { new PageLimitDetail { InitialPage = 10 } }
             });
             var id = this.group.GetPageLimitList().Single(x => x.Name == "J8").Id;
-            this.group.UpdateFunctionIdListToUser("j8user", new[] { id }, new int[0]);
-            this.group.UpdateFunctionIdListToUserGroup(8, new[] { id });
+            var second = TestDatabase.Create(this.group, "J8 second", 20).Id;
+            this.group.UpdateFunctionIdListToUser("j8user", new[] { id, second }, new int[0]);
+            this.group.UpdateFunctionIdListToUserGroup(8, new[] { id, second });
 
             var users = PageLimitGroup.GetPageLimitTypeListByUserIdList(new[] { "j8user", "j8nobody" });
             var groups = PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(new[] { 8, 80 });
