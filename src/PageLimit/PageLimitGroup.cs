@@ -440,8 +440,7 @@ namespace Mivolix.PrintAdmin.PageLimit
                         .Where(x => x.Id == pageLimitId).FirstOrDefault();
                     if (result == null)
                     {
-                        var ex = new PrintAdminNotExistException();
-                        throw ex;
+                        throw new PrintAdminNotExistException();
                     }
                     return result;
                 }
@@ -476,8 +475,7 @@ namespace Mivolix.PrintAdmin.PageLimit
                         .Where(x => x.Id == pageLimitId).FirstOrDefault();
                     if (result == null)
                     {
-                        var ex = new PrintAdminNotExistException();
-                        throw ex;
+                        throw new PrintAdminNotExistException();
                     }
                     return result;
                 }
