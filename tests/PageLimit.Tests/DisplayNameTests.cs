@@ -8,7 +8,7 @@ using Xunit;
 namespace Mivolix.PrintAdmin.PageLimit.Tests
 {
     /// <summary>
-    /// J9: the display names of the settings.
+    /// The display names of the settings.
     /// </summary>
     public class DisplayNameTests
     {

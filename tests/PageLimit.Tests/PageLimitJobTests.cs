@@ -18,21 +18,21 @@ namespace Mivolix.PrintAdmin.PageLimit.Tests
         private readonly PageLimitGroup group = new PageLimitGroup();
 
         [Fact]
-        public void J1CreateStoresThePageLimitWithItsDetailsAndRefusesAUsedName()
+        public void CreateStoresThePageLimitWithItsDetailsAndRefusesAUsedName()
         {
-            var created = TestDatabase.Create(this.group, "J1", 10, 20);
+            var created = TestDatabase.Create(this.group, "Create", 10, 20);
 
             Assert.True(created.Id > 0);
             Assert.Equal(new[] { 10, 20 }, created.PageLimitDetailList.Select(x => x.InitialPage).OrderBy(x => x));
-            Assert.Throws<PrintAdminOverlapNameException>(() => TestDatabase.Create(this.group, "J1", 5));
+            Assert.Throws<PrintAdminOverlapNameException>(() => TestDatabase.Create(this.group, "Create", 5));
         }
 
         [Fact]
-        public void J2UpdateChangesTheSettingsAndReplacesTheDetails()
+        public void UpdateChangesTheSettingsAndReplacesTheDetails()
         {
-            var id = TestDatabase.Create(this.group, "J2", 10, 20).Id;
+            var id = TestDatabase.Create(this.group, "Update", 10, 20).Id;
             var pageLimit = this.group.GetPageLimit(id);
-            pageLimit.Name = "J2 changed";
+            pageLimit.Name = "Update changed";
             pageLimit.LimitType = LimitType.TotalPrintByColorAndBW;
             pageLimit.ScheduledCharge = true;
             pageLimit.ChargePriodType = ChargePriodType.Year;
@@ -46,7 +46,7 @@ namespace Mivolix.PrintAdmin.PageLimit.Tests
             pageLimit.Update();
 
             var stored = this.group.GetPageLimit(id);
-            Assert.Equal("J2 changed", stored.Name);
+            Assert.Equal("Update changed", stored.Name);
             Assert.Equal(LimitType.TotalPrintByColorAndBW, stored.LimitType);
             Assert.True(stored.ScheduledCharge && stored.CarryOver);
             Assert.Equal(ChargePriodType.Year, stored.ChargePriodType);
@@ -58,51 +58,51 @@ namespace Mivolix.PrintAdmin.PageLimit.Tests
         }
 
         [Fact]
-        public void J2UpdateRefusesBadInput()
+        public void UpdateRefusesBadInput()
         {
-            TestDatabase.Create(this.group, "J2 other", 1);
-            var pageLimit = this.group.GetPageLimit(TestDatabase.Create(this.group, "J2 own", 1).Id);
+            TestDatabase.Create(this.group, "Update other", 1);
+            var pageLimit = this.group.GetPageLimit(TestDatabase.Create(this.group, "Update own", 1).Id);
 
-            pageLimit.Name = "J2 other";
+            pageLimit.Name = "Update other";
             Assert.Throws<PrintAdminOverlapNameException>(() => pageLimit.Update());
             pageLimit.Name = " ";
             Assert.Throws<PrintAdminArgumentException>(() => pageLimit.Update());
-            pageLimit.Name = "J2 own";
+            pageLimit.Name = "Update own";
             pageLimit.PageLimitDetailList.Clear();
             Assert.Throws<PrintAdminArgumentException>(() => pageLimit.Update());
-            var unknown = new Model.PageLimit { Id = 99999, Name = "J2 unknown", PageLimitDetailList = new List<PageLimitDetail> { new PageLimitDetail() } };
+            var unknown = new Model.PageLimit { Id = 99999, Name = "Update unknown", PageLimitDetailList = new List<PageLimitDetail> { new PageLimitDetail() } };
             Assert.Throws<PrintAdminNotExistException>(() => unknown.Update());
         }
 
         [Fact]
-        public void J3ReadsReturnTheDetailsAndAssignments()
+        public void ReadsReturnTheDetailsAndAssignments()
         {
-            var id = TestDatabase.Create(this.group, "J3", 10, 20).Id;
-            this.group.UpdateFunctionIdListToUser("j3user", new[] { id }, new int[0]);
+            var id = TestDatabase.Create(this.group, "Read", 10, 20).Id;
+            this.group.UpdateFunctionIdListToUser("readuser", new[] { id }, new int[0]);
             this.group.UpdateFunctionIdListToUserGroup(3, new[] { id });
 
             Assert.Equal(2, this.group.GetPageLimitList().Single(x => x.Id == id).PageLimitDetailList.Count);
             Assert.Equal(2, this.group.GetPageLimit(id).PageLimitDetailList.Count);
             var withUsingInfo = this.group.GetPageLimitWithUsingInfo(id);
             Assert.Equal(2, withUsingInfo.PageLimitDetailList.Count);
-            Assert.Equal("j3user", Assert.Single(withUsingInfo.UsingUserIds).UserId);
+            Assert.Equal("readuser", Assert.Single(withUsingInfo.UsingUserIds).UserId);
             Assert.Equal(3, Assert.Single(withUsingInfo.UsingUserGroupIds).UserGroupId);
             Assert.Throws<PrintAdminNotExistException>(() => this.group.GetPageLimit(99999));
             Assert.Throws<PrintAdminNotExistException>(() => this.group.GetPageLimitWithUsingInfo(99999));
         }
 
         [Fact]
-        public void J4RemoveCountsWhatItRemovesAndTakesDetailsAndAssignments()
+        public void RemoveCountsWhatItRemovesAndTakesDetailsAndAssignments()
         {
-            var first = TestDatabase.Create(this.group, "J4 first", 10).Id;
-            var second = TestDatabase.Create(this.group, "J4 second", 10, 20).Id;
-            this.group.UpdateFunctionIdListToUser("j4user", new[] { second }, new int[0]);
+            var first = TestDatabase.Create(this.group, "Remove first", 10).Id;
+            var second = TestDatabase.Create(this.group, "Remove second", 10, 20).Id;
+            this.group.UpdateFunctionIdListToUser("removeuser", new[] { second }, new int[0]);
             this.group.UpdateFunctionIdListToUserGroup(4, new[] { second });
 
             Assert.Equal(2, this.group.Remove(new[] { first, second, 99999 }));
 
             Assert.DoesNotContain(this.group.GetPageLimitList(), x => x.Id == first || x.Id == second);
-            Assert.DoesNotContain(this.group.GetAllUsingUserIds(), x => x.UserId == "j4user");
+            Assert.DoesNotContain(this.group.GetAllUsingUserIds(), x => x.UserId == "removeuser");
             Assert.DoesNotContain(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 4);
             using (var context = PageLimitDbContext.CreateDbContext())
             {
@@ -111,88 +111,88 @@ namespace Mivolix.PrintAdmin.PageLimit.Tests
         }
 
         [Fact]
-        public void J5CheckUniquePageLimitName()
+        public void CheckUniquePageLimitName()
         {
-            var id = TestDatabase.Create(this.group, "J5", 1).Id;
+            var id = TestDatabase.Create(this.group, "Unique", 1).Id;
 
-            Assert.False(this.group.CheckUniquePageLimitName("J5", null));
-            Assert.False(this.group.CheckUniquePageLimitName("J5", id + 1));
-            Assert.True(this.group.CheckUniquePageLimitName("J5", id));
-            Assert.True(this.group.CheckUniquePageLimitName("J5 free", null));
+            Assert.False(this.group.CheckUniquePageLimitName("Unique", null));
+            Assert.False(this.group.CheckUniquePageLimitName("Unique", id + 1));
+            Assert.True(this.group.CheckUniquePageLimitName("Unique", id));
+            Assert.True(this.group.CheckUniquePageLimitName("Unique free", null));
         }
 
         [Fact]
-        public void J6AssignmentsReplaceAndRelease()
+        public void AssignmentsReplaceAndRelease()
         {
-            var first = TestDatabase.Create(this.group, "J6 first", 1).Id;
-            var second = TestDatabase.Create(this.group, "J6 second", 1).Id;
+            var first = TestDatabase.Create(this.group, "Assign first", 1).Id;
+            var second = TestDatabase.Create(this.group, "Assign second", 1).Id;
             IFunctionGroup functions = this.group;
 
-            functions.UpdateFunctionIdListToUser("j6user", new[] { first }, new int[0]);
-            functions.UpdateFunctionIdListToUser("j6user", new[] { second }, new int[0]);
+            functions.UpdateFunctionIdListToUser("assignuser", new[] { first }, new int[0]);
+            functions.UpdateFunctionIdListToUser("assignuser", new[] { second }, new int[0]);
             functions.UpdateFunctionIdListToUserGroup(6, new[] { first });
             functions.UpdateFunctionIdListToUserGroup(6, new[] { second });
-            Assert.Equal(second, Assert.Single(this.group.GetAllUsingUserIds(), x => x.UserId == "j6user").PageLimitId);
+            Assert.Equal(second, Assert.Single(this.group.GetAllUsingUserIds(), x => x.UserId == "assignuser").PageLimitId);
             Assert.Equal(second, Assert.Single(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 6).PageLimitId);
 
-            functions.ReleaseFunctionAvailableToUser("j6user");
+            functions.ReleaseFunctionAvailableToUser("assignuser");
             functions.ReleaseFunctionAvailableToUserGroup(6);
-            Assert.DoesNotContain(this.group.GetAllUsingUserIds(), x => x.UserId == "j6user");
+            Assert.DoesNotContain(this.group.GetAllUsingUserIds(), x => x.UserId == "assignuser");
             Assert.DoesNotContain(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 6);
         }
 
         [Fact]
-        public void J6AssignmentsRefuseBadInput()
+        public void AssignmentsRefuseBadInput()
         {
             IFunctionGroup functions = this.group;
 
             Assert.Throws<PrintAdminArgumentException>(() => functions.UpdateFunctionIdListToUser(" ", new int[0], new int[0]));
-            Assert.Throws<PrintAdminArgumentException>(() => functions.UpdateFunctionIdListToUser("j6user", null, new int[0]));
+            Assert.Throws<PrintAdminArgumentException>(() => functions.UpdateFunctionIdListToUser("assignuser", null, new int[0]));
             Assert.Throws<PrintAdminArgumentException>(() => functions.UpdateFunctionIdListToUserGroup(6, null));
             Assert.Throws<PrintAdminArgumentException>(() => functions.ReleaseFunctionAvailableToUser(""));
-            var failure = Assert.Throws<PrintAdminException>(() => functions.UpdateFunctionIdListToUser("j6user", new[] { 99999 }, new int[0]));
+            var failure = Assert.Throws<PrintAdminException>(() => functions.UpdateFunctionIdListToUser("assignuser", new[] { 99999 }, new int[0]));
             Assert.NotNull(failure.InnerException);
         }
 
         [Fact]
-        public void J7LookUpTheUsingPageLimit()
+        public void LookUpTheUsingPageLimit()
         {
-            var id = TestDatabase.Create(this.group, "J7", 10, 20).Id;
-            this.group.UpdateFunctionIdListToUser("j7user", new[] { id }, new int[0]);
+            var id = TestDatabase.Create(this.group, "Using", 10, 20).Id;
+            this.group.UpdateFunctionIdListToUser("usinguser", new[] { id }, new int[0]);
             this.group.UpdateFunctionIdListToUserGroup(7, new[] { id });
 
-            Assert.Equal(2, this.group.GetUsingPageLimitByUserId("j7user").PageLimitDetailList.Count);
+            Assert.Equal(2, this.group.GetUsingPageLimitByUserId("usinguser").PageLimitDetailList.Count);
             Assert.Equal(2, this.group.GetUsingPageLimitByUserGroupId(7).PageLimitDetailList.Count);
-            Assert.Null(this.group.GetUsingPageLimitByUserId("j7nobody"));
+            Assert.Null(this.group.GetUsingPageLimitByUserId("usingnobody"));
             Assert.Null(this.group.GetUsingPageLimitByUserGroupId(70));
-            Assert.Contains(this.group.GetAllUsingUserIds(), x => x.UserId == "j7user" && x.PageLimitId == id);
+            Assert.Contains(this.group.GetAllUsingUserIds(), x => x.UserId == "usinguser" && x.PageLimitId == id);
             Assert.Contains(this.group.GetAllUsingUserGroupIds(), x => x.UserGroupId == 7 && x.PageLimitId == id);
             Assert.Throws<PrintAdminArgumentException>(() => this.group.GetUsingPageLimitByUserId(" "));
         }
 
         [Fact]
-        public void J8LookUpTheLimitsOfManyUsersAndGroups()
+        public void LookUpTheLimitsOfManyUsersAndGroups()
         {
             this.group.Create(new Model.PageLimit
             {
-                Name = "J8",
+                Name = "Many",
                 LimitType = LimitType.Function,
                 PageLimitDetailList = new List<PageLimitDetail> { new PageLimitDetail { InitialPage = 10 } }
             });
-            var id = this.group.GetPageLimitList().Single(x => x.Name == "J8").Id;
-            var second = TestDatabase.Create(this.group, "J8 second", 20).Id;
-            this.group.UpdateFunctionIdListToUser("j8user", new[] { id, second }, new int[0]);
+            var id = this.group.GetPageLimitList().Single(x => x.Name == "Many").Id;
+            var second = TestDatabase.Create(this.group, "Many second", 20).Id;
+            this.group.UpdateFunctionIdListToUser("manyuser", new[] { id, second }, new int[0]);
             this.group.UpdateFunctionIdListToUserGroup(8, new[] { id, second });
 
-            var users = PageLimitGroup.GetPageLimitTypeListByUserIdList(new[] { "j8user", "j8nobody" });
+            var users = PageLimitGroup.GetPageLimitTypeListByUserIdList(new[] { "manyuser", "manynobody" });
             var groups = PageLimitGroup.GetPageLimitTypeListByUserGroupIdList(new[] { 8, 80 });
 
-            Assert.Equal(LimitType.Function, Assert.Single(users, x => x.Key == "j8user").Value);
-            Assert.DoesNotContain("j8nobody", users.Keys);
+            Assert.Equal(LimitType.Function, Assert.Single(users, x => x.Key == "manyuser").Value);
+            Assert.DoesNotContain("manynobody", users.Keys);
             Assert.Equal(LimitType.Function, Assert.Single(groups, x => x.Key == 8).Value);
             Assert.DoesNotContain(80, groups.Keys);
-            var userLimit = Assert.Single(PageLimitGroup.GetPageLimitListByUserIdList(new[] { "j8user", "j8nobody" }));
-            Assert.Equal("j8user", userLimit.Key);
+            var userLimit = Assert.Single(PageLimitGroup.GetPageLimitListByUserIdList(new[] { "manyuser", "manynobody" }));
+            Assert.Equal("manyuser", userLimit.Key);
             Assert.Equal(10, Assert.Single(userLimit.Value.PageLimitDetailList).InitialPage);
             var groupLimit = Assert.Single(PageLimitGroup.GetPageLimitListByUserGroupIdList(new[] { 8, 80 }));
             Assert.Equal(8, groupLimit.Key);
@@ -202,20 +202,20 @@ namespace Mivolix.PrintAdmin.PageLimit.Tests
         }
 
         [Fact]
-        public void J10ConfigurationLogHoldsTheOperationsAndValues()
+        public void ConfigurationLogHoldsTheOperationsAndValues()
         {
-            var id = TestDatabase.Create(this.group, "J10", 1).Id;
+            var id = TestDatabase.Create(this.group, "Log", 1).Id;
             var pageLimit = this.group.GetPageLimit(id);
-            pageLimit.Name = "J10 changed";
+            pageLimit.Name = "Log changed";
             pageLimit.Update();
             this.group.Remove(new[] { id });
 
             Assert.Equal(new[] { OperationType.Add, OperationType.Remove }, this.group.LogEntry.Select(x => x.Operation));
-            Assert.Equal("J10", this.group.LogEntry[0].Values["Name"]);
+            Assert.Equal("Log", this.group.LogEntry[0].Values["Name"]);
             Assert.Equal(id, this.group.LogEntry[1].Values["Id"]);
             Assert.Equal(new[] { OperationType.Write, OperationType.Save }, pageLimit.LogEntry.Select(x => x.Operation));
-            Assert.Equal("J10", pageLimit.LogEntry[0].Values["Name"]);
-            Assert.Equal("J10 changed", pageLimit.LogEntry[1].Values["Name"]);
+            Assert.Equal("Log", pageLimit.LogEntry[0].Values["Name"]);
+            Assert.Equal("Log changed", pageLimit.LogEntry[1].Values["Name"]);
             Assert.DoesNotContain("LogEntry", pageLimit.LogEntry[0].Values.Keys);
         }
     }
